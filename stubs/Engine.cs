@@ -51,7 +51,7 @@ namespace UnityEngine
             foreach (var o in destroying)
             {
                 o.destroyed = true;
-                if (o is GameObject g) objects.Remove(g);
+                if (o is GameObject g && objects.Remove(g)) g.components.ForEach(c => c.destroyed = true);
                 else if (o is Component c) c.gameObject.components.Remove(c);
             }
             destroying.Clear();
