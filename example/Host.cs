@@ -15,9 +15,10 @@ public static class Host
         Build("main_menu");
     }
 
+    static Host() => Application.levels = new[] { "main_menu", "1" };
+
     public static void Build(string scene)
     {
-        Application.levels = new[] { "main_menu", "1" };
         Application.loadedLevelName = scene;
         Application.loading = null;
         Make("Main Camera", 0, 0, -10, typeof(Camera), typeof(AudioSource)).tag = "MainCamera";
