@@ -109,19 +109,17 @@ public static class Host
 
     static GameObject Enemy(string name, int hp, float speed, int damage, int points)
     {
-        var prefab = Engine.Prefab(name);
-        prefab.tag = "enemy";
+        var prefab = Item(name, "enemy");
         prefab.layer = 8;
-        prefab.AddComponent(typeof(Collider));
         var e = (enemy)prefab.AddComponent(typeof(enemy));
         (e.hp, e.speed, e.damage, e.points, e.atk_speed) = (hp, speed, damage, points, 1);
         return prefab;
     }
 
-    static GameObject Item(string name)
+    static GameObject Item(string name, string tag = "items")
     {
         var prefab = Engine.Prefab(name);
-        prefab.tag = "items";
+        prefab.tag = tag;
         prefab.AddComponent(typeof(Collider));
         return prefab;
     }
