@@ -193,11 +193,11 @@ public class Jobs : World
         Assert.Equal((200, 1, 0), (At("paus").y, Time.timeScale, Player.score));
         Host.Click("b_pause");
         Host.Click("b_home");
-        Assert.Equal(("main_menu", 50), (Application.loadedLevelName, At("Main Camera").y));
+        Assert.Equal(("main_menu", 50, 1), (Application.loadedLevelName, At("Main Camera").y, Time.timeScale));
         Level(1, 1, 1000);
         Host.Click("b_pause");
         Host.Click("b_reset");
-        Assert.Equal(("main_menu", 0), (Application.loadedLevelName, Pref("levelcomplete")));
+        Assert.Equal(("main_menu", 0, 1), (Application.loadedLevelName, Pref("levelcomplete"), Time.timeScale));
     }
 
     [Fact]

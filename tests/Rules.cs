@@ -125,11 +125,15 @@ public class Rules : World
         }
     }
 
+    // Every request that reaches it gets the answer, as more than one can come while it listens.
     static async Task Answer(TcpListener server)
     {
-        using var client = await server.AcceptTcpClientAsync();
-        var stream = client.GetStream();
-        await stream.ReadAsync(new byte[4096]);
-        await stream.WriteAsync("HTTP/1.1 200 OK\r\nContent-Length: 3\r\nConnection: close\r\n\r\nyes"u8.ToArray());
+        while (true)
+        {
+            using var client = await server.AcceptTcpClientAsync();
+            var stream = client.GetStream();
+            await stream.ReadAsync(new byte[4096]);
+            await stream.WriteAsync("HTTP/1.1 200 OK\r\nContent-Length: 3\r\nConnection: close\r\n\r\nyes"u8.ToArray());
+        }
     }
 }

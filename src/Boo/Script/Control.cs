@@ -246,6 +246,7 @@ public class Control : MonoBehaviour
         }
         if (n == "b_home")
         {
+            Time.timeScale =  1;
             Application.LoadLevel("main_menu");
             paus.audio.Play();
         }
@@ -268,6 +269,7 @@ public class Control : MonoBehaviour
         if (n == "b_reset")
         {
             PlayerPrefs.SetInt("levelcomplete", 0);
+            Time.timeScale =  1;
             Application.LoadLevel("main_menu");
         }
         if (n == "b_next")
