@@ -80,12 +80,10 @@ public class Control : MonoBehaviour
             if (tm > 4)
             {
                 Vector3 lose_pos = lose.transform.position;
-                int loseszaxaza;
-                lose_pos.y =  loseszaxaza =  0;
+                lose_pos.y =  0;
                 lose.transform.position =  lose_pos;
                 Vector3 guipos = GameObject.Find("_GUI").transform.position;
-                int gui;
-                guipos.y =  gui =  300;
+                guipos.y =  300;
                 GameObject.Find("_GUI").transform.position =  guipos;
             }
         }
@@ -93,8 +91,7 @@ public class Control : MonoBehaviour
         if (pause == 0)
         {
             Vector3 pausp = paus.transform.position;
-            int pausz;
-            pausp.y =  pausz =  200;
+            pausp.y =  200;
             paus.transform.position =  pausp;
             this.score_t.text =  RuntimeServices.op_Addition(RuntimeServices.op_Addition(score, " / "), max_score);
             if (score >= max_score)
@@ -117,8 +114,7 @@ public class Control : MonoBehaviour
             {
                 fire =  0;
                 Vector3 targp = target.transform.position;
-                int targx;
-                targp.x =  targx =  999;
+                targp.x =  999;
                 target.transform.position =  targp;
                 pick =  false;
             }
@@ -127,8 +123,7 @@ public class Control : MonoBehaviour
         else if (hp > 0)
         {
             Vector3 pausp = paus.transform.position;
-            int pausz;
-            pausp.y =  pausz =  0;
+            pausp.y =  0;
             paus.transform.position =  pausp;
         }
         if (Input.GetMouseButtonDown(0))
@@ -140,7 +135,7 @@ public class Control : MonoBehaviour
     public virtual void Shoot()
     {
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-        if (Physics.Raycast(ray, out hit, (float)(100)))
+        if (Physics.Raycast(ray, out hit, 100))
         {
             target.transform.position =  new Vector3(hit.point.x, hit.point.y + 1.3F, 0);
             this.transform.LookAt(target.transform);
@@ -184,7 +179,7 @@ public class Control : MonoBehaviour
     {
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         RaycastHit hit = default(RaycastHit);
-        if (Physics.Raycast(ray, out hit, (float)(100)))
+        if (Physics.Raycast(ray, out hit, 100))
         {
             if (hit.collider.tag == "items")
             {
@@ -293,26 +288,19 @@ public class Control : MonoBehaviour
             PlayerPrefs.SetInt("levelcomplete", PlayerPrefs.GetInt("CurLevel") + 1);
         }
         Vector3 winp = winner.transform.position;
-        float winnerszaxaza;
-        winp.y =  winnerszaxaza =  0;
+        winp.y =  0;
         winner.transform.position =  winp;
         if (PlayerPrefs.GetInt("CurLevel") > 23)
         {
-            float win1;
             Vector3 win1pos = winner.transform.position;
-            int win1z;
-            win1pos.y =  win1 =  win1z =  300;
+            win1pos.y =  300;
             winner.transform.position =  win1pos;
-            float win2;
             Vector3 win2pos = GameObject.Find("the_end").transform.position;
-            int win2z;
-            win2pos.y =  win2 =  win2z =  0;
+            win2pos.y =  0;
             GameObject.Find("the_end").transform.position =  win2pos;
         }
         Vector3 guipos = GameObject.Find("_GUI").transform.position;
-        float gui;
-        int guiz;
-        guipos.y =  gui =  guiz =  300;
+        guipos.y =  300;
         GameObject.Find("_GUI").transform.position =  guipos;
     }
 

@@ -141,7 +141,7 @@ public class Respawn : MonoBehaviour
 
     public virtual void spawn()
     {
-        GameObject bot = (GameObject) UnityEngine.Object.Instantiate(enemy, pos, this.transform.rotation);
+        UnityEngine.Object.Instantiate(enemy, pos, this.transform.rotation);
         now_enemys++;
     }
 

@@ -13,20 +13,17 @@ public class buttons_allign_side : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        bool left = true;
-        float size = (((float)(Screen.width)) / (((float)(Screen.height)))) * 4.4F;
-        if (allign_right == left)
+        float size = (float)Screen.width / Screen.height * 4.4F;
+        if (allign_right)
         {
-            float rsze;
             Vector3 rightsp = this.transform.localPosition;
-            rightsp.x =  rsze =  size;
+            rightsp.x =  size;
             this.transform.localPosition =  rightsp;
         }
         else
         {
-            float lsz;
             Vector3 leftsp = this.transform.localPosition;
-            leftsp.x =  lsz =  -size;
+            leftsp.x =  -size;
             this.transform.localPosition =  leftsp;
         }
         UnityEngine.Object.Destroy(this);
