@@ -7,7 +7,7 @@ public class menu : MonoBehaviour
 	private float posY;
 	private RaycastHit hit;
 	private Ray ray;
-	private int yy;
+	private int lastMouseY;
 	private int tap;
 	public GameObject textes;
 	public GameObject push;
@@ -36,15 +36,15 @@ public class menu : MonoBehaviour
 	{
 		posY = Camera.main.transform.position.y;	
 		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-		if (posY == 0) stage1 ();
-		if (posY == 10) stage2 ();
-		if (posY == 20) stage3 ();
-		if (posY == 30) stage4 ();
-		if (posY == 40) stage5 ();
-		if (posY == 50) stage6 ();
+		if (posY == 0) splash ();
+		if (posY == 10) tapscreen ();
+		if (posY == 20) language ();
+		if (posY == 30) mainmenu ();
+		if (posY == 40) stageselect ();
+		if (posY == 50) levelselect ();
 	}
 	
-	public void stage1 ()
+	public void splash ()
 	{
 		timer = timer+Time.deltaTime;
 		if (timer > 3) {
@@ -54,7 +54,7 @@ public class menu : MonoBehaviour
 			timer = 0;
 		}
 	}
-	public void stage2 ()
+	public void tapscreen ()
 	{
 		timer = timer+Time.deltaTime;
 		if (timer > 1.7f) {
@@ -70,7 +70,7 @@ public class menu : MonoBehaviour
 			}
 		}
 	}
-	public void stage3 ()
+	public void language ()
 	{
 		if (Input.GetMouseButtonDown(0)) {
 			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
@@ -90,7 +90,7 @@ public class menu : MonoBehaviour
 			}
 		}
 	}
-	public void stage4 ()
+	public void mainmenu ()
 	{
 		if (Camera.main.transform.position.x == -30) slidetext();
 		if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out hit, 100)) {
@@ -148,7 +148,7 @@ public class menu : MonoBehaviour
 			}
 		}
 	}
-	public void stage5 ()
+	public void stageselect ()
 	{
 		string text="";
 		
@@ -195,7 +195,7 @@ public class menu : MonoBehaviour
 			}	
 		}
 	}
-	public void stage6 ()
+	public void levelselect ()
 	{		
 		if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out hit, 100)) {		
 			if (hit.collider.name == "b_back") {
@@ -211,9 +211,9 @@ public class menu : MonoBehaviour
 			ChooseLevel(hit.collider.gameObject.name); 		
 		}
 	}
-	public void ChooseLevel (string gos)
+	public void ChooseLevel (string levelName)
 	{
-		int level = System.Int32.Parse(gos);
+		int level = System.Int32.Parse(levelName);
 		if (PlayerPrefs.GetInt("CurStage")==2) level=level+12;
 		if (level <= PlayerPrefs.GetInt("levelcomplete") || level == 1) {
 			if (PlayerPrefs.GetInt("CurStage")==2) level=level-12;
@@ -357,12 +357,12 @@ public class menu : MonoBehaviour
 	public void slidetext ()
 	{
 		if (Input.GetMouseButton(0)) {
-			if (yy==-10) yy = (int)Input.mousePosition.y;
+			if (lastMouseY==-10) lastMouseY = (int)Input.mousePosition.y;
 			else {
 				Vector3 pos = textes.transform.position;
-				pos.y = textes.transform.position.y - (yy - Input.mousePosition.y)/Screen.width*18;
+				pos.y = textes.transform.position.y - (lastMouseY - Input.mousePosition.y)/Screen.width*18;
 				textes.transform.position = pos;
-				yy = (int)Input.mousePosition.y;
+				lastMouseY = (int)Input.mousePosition.y;
 				if (textes.transform.localPosition.y < 0) {
 					Vector3 localPos = textes.transform.localPosition;
 					localPos.y = 0;
@@ -376,7 +376,7 @@ public class menu : MonoBehaviour
 			}			
 		}
 		else {
-			yy = -10;
+			lastMouseY = -10;
 			tap = 0;
 		}
 	}
