@@ -295,18 +295,18 @@ public class Control : MonoBehaviour
             Vector3 win1pos = winner.transform.position;
             win1pos.y =  300;
             winner.transform.position =  win1pos;
-            Vector3 win2pos = GameObject.Find("the_end").transform.position;
-            win2pos.y =  0;
-            GameObject.Find("the_end").transform.position =  win2pos;
+            Vector3 the_end_pos = GameObject.Find("the_end").transform.position;
+            the_end_pos.y =  0;
+            GameObject.Find("the_end").transform.position =  the_end_pos;
         }
         Vector3 guipos = GameObject.Find("_GUI").transform.position;
         guipos.y =  300;
         GameObject.Find("_GUI").transform.position =  guipos;
     }
 
-    public virtual void ChooseLevel(int gos)
+    public virtual void ChooseLevel(int level)
     {
-        int nextlevel = gos;
+        int nextlevel = level;
         nextlevel++;
         if (nextlevel > 12)
         {

@@ -147,8 +147,8 @@ public class Respawn : MonoBehaviour
 
     public virtual void LevelSettings()
     {
-        int dox = PlayerPrefs.GetInt("CurLevel");
-        if (dox < 13)
+        int level = PlayerPrefs.GetInt("CurLevel");
+        if (level < 13)
         {
             enemys =  2;
         }
@@ -156,7 +156,7 @@ public class Respawn : MonoBehaviour
         {
             enemys =  3;
         }
-        max_enemys = dox + 4;
+        max_enemys = level + 4;
         if (PlayerPrefs.GetInt("CurStage") == 2)
         {
             UnityEngine.Object.Destroy(GameObject.Find("bg1").gameObject);
