@@ -1,4 +1,4 @@
-// One test a job of the game (design: "The jobs"), each run through the example's scenes as a player would.
+// One test for each job of the game, run through the example's scenes as a player would.
 using System.Linq;
 using UnityEngine;
 using Xunit;
